@@ -25,15 +25,6 @@ public enum GameState
     gameShutdown    //게임 완전 종료
 }
 /// <summary>
-/// Only play advances deltaTimer and the difficulty frame counter in Update.
-/// </summary>
-public enum GameTimer
-{
-    play,
-    stop
-}
-
-/// <summary>
 /// Holds game-wide state in static fields and runs one-time setup. Statics outlive scene reloads,
 /// which is why setup is gated by isFirstStart.
 /// </summary>
@@ -454,11 +445,11 @@ public class InfoSettings : MonoBehaviour
             backgroundColor = mainWhiteColor;
         }
 
-        for (int i = 0; i < mainImageColor.Length; i++)         //배경 색 설정
+        for (int i = 0; i < colorImages.Length; i++)            //배경 색 설정
         {
             colorImages[i].color = backgroundColor;
         }
-        for (int i = 0; i < mainTextColor.Length; i++)          //텍스트 칼라 설정
+        for (int i = 0; i < colorTexts.Length; i++)             //텍스트 칼라 설정
         {
             colorTexts[i].color = backgroundColor;
         }
