@@ -285,7 +285,7 @@ public class InfoSettings : MonoBehaviour
         string minutes = Mathf.Floor(n % 3600f / 60f).ToString("00");
         string seconds = Mathf.Floor(n % 60f).ToString("00");
         char separator = '.';
-        string[] parts = n.ToString("0000.00").Split(new char[] { separator });
+        string[] parts = n.ToString("0000.00", System.Globalization.CultureInfo.InvariantCulture).Split(new char[] { separator });
         return minutes + ":" + seconds + ":" + parts[1];
     }
 

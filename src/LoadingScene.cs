@@ -18,7 +18,7 @@ public class LoadingScene : MonoBehaviour
         yield return null;
         AsyncOperation oper = SceneManager.LoadSceneAsync("make888");
         // Activation is allowed at once, so the scene switches as soon as it finishes loading. The
-        // loop below only waits for that.
+        // loops below fill the bar a step a frame and wait for that.
         oper.allowSceneActivation = true;
         if (oper.isDone)
         {
@@ -26,10 +26,11 @@ public class LoadingScene : MonoBehaviour
         }
 
         float timer = 0;
-        if (timer < 1f)
+        while (timer < 1f)
         {
             fillImage.fillAmount += timer;
             timer += 0.05f;
+            yield return null;
         }
         while (!oper.isDone)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -83,10 +84,12 @@ public class GameTests
     {
         Reset(SystemLanguage.English);
         SceneManager.LoadScene("loading");
+        Image fill = UnityEngine.Object.FindObjectOfType<Image>();
         for (int frame = 0; frame < 100 && (Engine.activeScene != "make888" || Engine.busy); frame++)
         {
             Engine.RunFrame();
         }
+        Assert.True(fill.fillAmount > 0f);
         Assert.Equal("make888", Engine.activeScene);
         Assert.Equal(0, InfoSettings.isFirstStart);
         Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingScene>());
@@ -200,6 +203,20 @@ public class GameTests
         InfoSettings.gameTimer = GameTimer.stop;
         Frames(30);
         Assert.Equal("00:02:17", info.mainTimerText.text);
+
+        // A device whose locale writes a decimal comma
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+        try
+        {
+            InfoSettings.gameTimer = GameTimer.play;
+            Frames(1);
+            Assert.Equal("00:02:18", info.mainTimerText.text);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
