@@ -486,7 +486,7 @@ public class InfoSettings : MonoBehaviour
         // correctAnswer becomes 8.
         mainQuestionText.text = correctAnswer + " + "
             + addAnswer + " = ";
-        correctAnswer += 8;
+        correctAnswer += addAnswer;
         StartCoroutine(makePanel());
     }
 
