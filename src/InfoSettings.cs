@@ -284,8 +284,7 @@ public class InfoSettings : MonoBehaviour
     {
         string minutes = Mathf.Floor(n % 3600f / 60f).ToString("00");
         string seconds = Mathf.Floor(n % 60f).ToString("00");
-        char separator = '.';
-        string[] parts = n.ToString("0000.00", System.Globalization.CultureInfo.InvariantCulture).Split(new char[] { separator });
+        string[] parts = n.ToString("0000.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
         return minutes + ":" + seconds + ":" + parts[1];
     }
 
@@ -397,7 +396,6 @@ public class InfoSettings : MonoBehaviour
     public void unlockDifficult(int unlockNum)     //다음 난이도 업적 체크
     {
         Image textBox = selectDifficultImage[unlockNum];
-        Text text = selectDifficultText[unlockNum];
         textBox.sprite = changeDifficultImage[1];
     }
     //업적달성
@@ -418,8 +416,7 @@ public class InfoSettings : MonoBehaviour
         // PlayerPrefs returns 0 for a missing key, so 0 stands for no record yet.
         if (bestRecordPrefs != 0)      //기록이 0 이상이면
         {
-            float record = bestRecordPrefs;
-            mainBestScoreText.text = floatToString(record);     //스트링으로 옮겨 준다
+            mainBestScoreText.text = floatToString(bestRecordPrefs);     //스트링으로 옮겨 준다
         }
         else                             //그 게 아니면 초기화
         {
