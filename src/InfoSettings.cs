@@ -645,10 +645,10 @@ public class InfoSettings : MonoBehaviour
         yield return checkLanguage();       //언어 체크
 
         TextAsset languageText = Resources.Load<TextAsset>("Localization");     //텍스트 배열 로드해옴
-        string[] temp = languageText.text.Split('\n');      //줄바꿈 기준으로 나눔
-        for (int i = 4; i < temp.Length; i++)
+        string[] lines = languageText.text.Split('\n');      //줄바꿈 기준으로 나눔
+        for (int i = 4; i < lines.Length; i++)
         {
-            string[] localizationSentences = temp[i].Split(',');
+            string[] localizationSentences = lines[i].Split(',');
             languageStrings.Add(localizationSentences[languageNum]);
         }
         //일본어, 중국어, 한국어는 해당 언어의 운세 사용
@@ -656,7 +656,7 @@ public class InfoSettings : MonoBehaviour
         {
             for (int i = 69; i < 218; i++)
             {
-                string[] localizationSentences = temp[i].Split(',');
+                string[] localizationSentences = lines[i].Split(',');
                 fortuneStrings.Add(localizationSentences[languageNum]);
             }
         }
@@ -664,7 +664,7 @@ public class InfoSettings : MonoBehaviour
         {
             for (int i = 69; i < 218; i++)
             {
-                string[] localizationSentences = temp[i].Split(',');
+                string[] localizationSentences = lines[i].Split(',');
                 fortuneStrings.Add(localizationSentences[3]);
             }
         }
@@ -707,10 +707,10 @@ public class InfoSettings : MonoBehaviour
 
         // Each line of GDPRCountry is matched against the system language name, not a country.
         TextAsset termText = Resources.Load<TextAsset>("GDPRCountry");
-        string[] temp = termText.text.Split('\n');
-        for (int i = 0; i < temp.Length; i++)
+        string[] lines = termText.text.Split('\n');
+        for (int i = 0; i < lines.Length; i++)
         {
-            termCheckList.Add(temp[i]);
+            termCheckList.Add(lines[i]);
         }
 
         if (rollAcceptPrefs == 0)    //동의를 받지 않았을 경우
